@@ -1,0 +1,17 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// One saved selfie: a label and the texture shown in the gallery.
+/// </summary>
+[System.Serializable]
+public class CapturedImage
+{
+    public string name;
+    public Texture texture;
+    public CapturedImage(string naam, Texture text)
+    {
+        name = naam;
+        texture = text;
+    }
+}

@@ -1,0 +1,63 @@
+using UnityEngine;
+
+namespace Utility
+{
+    /// <summary>
+    /// Global level flags held as statics; they keep their value between level loads unless reset.
+    /// </summary>
+    public static class LevelState 
+    {
+        private static bool level;
+        /// <summary>
+        /// Starts true; the level-end triggers clear it when the goal is reached.
+        /// </summary>
+        public static bool needarrow = true;
+        private static int failCounter;
+        public static int CurrentLevel;
+        public static Vector3 pointer;
+        public static void MakelevelCleared()
+        {
+            level = true;
+        }
+
+        public static void levelUncleared()
+        {
+            level = false;
+        }
+
+        public static bool levelCleared()
+        {
+            return level;
+        }
+
+        public static bool isArrowNeeded()
+        {
+            return needarrow;
+        }
+
+        public static void makeArrowNeeded()
+        {
+            needarrow = true;
+        }
+
+        public static void ArrowNotNeeded()
+        {
+            needarrow = false;
+        }
+
+        public static void increasefailCounter()
+        {
+            failCounter++;
+        }
+
+        public static int getfailCounter()
+        {
+            return failCounter;
+        }
+
+        public static void resetfailCounter()
+        {
+            failCounter = 0;
+        }
+    }
+}
