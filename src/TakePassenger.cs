@@ -19,7 +19,9 @@ public class TakePassenger : MonoBehaviour
         if (other.gameObject.tag == "PlayerCar")
         {
             BlackPanel.SetActive(true);
-            StartCoroutine(fadeOut());
+            // This zone hides itself below, which would stop a coroutine of its own, so the fade
+            // runs on the LevelManager.
+            Managers.LevelManager.instance.StartCoroutine(fadeOut());
             helpingMale.SetActive(false);
             // The male object is optional, so a missing reference only skips showing it.
             if (male != null)

@@ -170,9 +170,10 @@ namespace Managers
                 m_TimerPanel.SetActive(false);
             }
             // Level three is the only level whose success is detected here, and it relies on
-            // LevelThree having filled LevelObjectsController.Names. Each completed target has to
-            // remove its name from that list.
-            if (LevelState.CurrentLevel == 3 && !islevelEnded)
+            // LevelThree having filled LevelObjectsController.Names, so it waits until LevelThree
+            // has shown the level's specifics. Each completed target has to remove its name from
+            // that list.
+            if (LevelState.CurrentLevel == 3 && !islevelEnded && m_l3Specifics.activeInHierarchy)
             {
                 if (LevelObjectsController.Names.Count == 0)
                 {

@@ -1035,7 +1035,7 @@ namespace Serialized
                             CharacterUtil.PlayerArrowToLook(m_MissRose.transform, true);
                             m_MissRose.GetComponent<MapMarker>().isActive = true;
                         }
-                        else if (LevelObjectsController.Names[0].Equals("Rose"))
+                        else if (LevelObjectsController.Names[i].Equals("Rose"))
                         {
                             CharacterUtil.PlayerArrowToLook(m_MrPetter.transform, true);
                             m_MrPetter.GetComponent<MapMarker>().isActive = true;

@@ -1,0 +1,13 @@
+// Plain stand-in of the engine's AnimatorStateInfo: not the engine.
+namespace UnityEngine
+{
+    public struct AnimatorStateInfo
+    {
+        public AnimatorStateInfo(float length)
+        {
+            this.length = length;
+        }
+
+        public float length { get; }
+    }
+}

@@ -1,0 +1,7 @@
+// Plain stand-in of the engine's inspector attribute: not the engine; it changes nothing here.
+namespace UnityEngine
+{
+    public sealed class HideInInspector : System.Attribute
+    {
+    }
+}

@@ -1,0 +1,8 @@
+// Plain stand-in of the engine's inspector attribute: not the engine; it changes nothing here.
+namespace UnityEngine
+{
+    public sealed class RangeAttribute : System.Attribute
+    {
+        public RangeAttribute(float min, float max) { }
+    }
+}

@@ -1,0 +1,7 @@
+// Plain stand-in of the engine's SceneManager: not the engine; the scripts call none of it.
+namespace UnityEngine.SceneManagement
+{
+    public static class SceneManager
+    {
+    }
+}
