@@ -261,7 +261,10 @@ namespace Example
             person.AddComponent<NavMeshAgent>();
             HumanAIMovement movement = person.AddComponent<HumanAIMovement>();
             movement.m_PatrolPoints = new Transform[] { Make("PatrolA", null, true, new Vector3(-5, 0, 60)).transform, Make("PatrolB", null, true, new Vector3(5, 0, 60)).transform };
-            person.AddComponent<AIController>().m_InHandItems = new GameObject[] { Make(name + "Item", person, false) };
+            GameObject item = Make(name + "Item", person, false);
+            Make("LeftHold", item);
+            Make("RightHold", item);
+            person.AddComponent<AIController>().m_InHandItems = new GameObject[] { item };
             person.AddComponent<MapMarker>().m_Icon = Make("MapIcon", person, false);
             return person;
         }
