@@ -91,7 +91,7 @@ namespace Example
             Player = MakePlayer();
             switching.m_Players = new GameObject[] { Player };
             GameObject camera = Make("PlayerCamera");
-            camera.AddComponent<Camera>();
+            Player.GetComponent<TakeSelfie>().m_Camera = camera.AddComponent<Camera>();
             VehicleCamera follow = camera.AddComponent<VehicleCamera>();
             follow.m_Settings = new PersonSpecCamSettings { height = 2, distance = 4, angle = 0 };
             follow.cameraSwitchView = new Transform[] { Player.transform.GetChild(6) };
