@@ -22,7 +22,6 @@ namespace UnityEngine
         public void SetInteger(string name, int value) { m_Parameters[name] = value; }
         public int GetInteger(string name) { return (int)Get(name); }
         public void SetFloat(string name, float value) { m_Parameters[name] = value; }
-        public float GetFloat(string name) { return Get(name); }
 
         float Get(string name)
         {

@@ -1,6 +1,5 @@
 // Plain stand-in of the engine's GameObject: not the engine, only what the game's scripts call.
 using System.Collections.Generic;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -93,14 +92,6 @@ namespace UnityEngine
             foreach (Component c in new List<Component>(m_Components))
             {
                 Engine.Call(c, methodName, value);
-            }
-        }
-
-        public void SendMessage(string methodName)
-        {
-            foreach (Component c in new List<Component>(m_Components))
-            {
-                Engine.Call(c, methodName);
             }
         }
     }

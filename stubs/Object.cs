@@ -94,7 +94,5 @@ namespace UnityEngine
             }
             return null;
         }
-
-        public override string ToString() { return name; }
     }
 }

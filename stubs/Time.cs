@@ -7,6 +7,5 @@ namespace UnityEngine
 
         public static float timeScale = 1;
         public static float deltaTime;
-        public static float time { get { return (float)s_Time; } }
     }
 }
