@@ -70,6 +70,7 @@ namespace Game.Tests
             RotateAroundObject orbit = manager.m_PlayerCamera.GetComponent<RotateAroundObject>();
             Assert.True(orbit.enabled);
             Assert.Same(scene.Player.transform, orbit.player);
+            Assert.Equal(4.47f, Vector3.Distance(orbit.transform.position, scene.Player.transform.position), 2);
             Assert.False(manager.m_SecondaryHud.activeSelf || manager.m_Joystick.activeSelf);
             Assert.NotNull(GameObject.Find("SuccessParticles(Clone)"));
             Assert.Equal(0.2f, manager.m_GameManager.GetComponent<AudioSource>().volume);

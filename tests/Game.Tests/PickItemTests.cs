@@ -49,6 +49,7 @@ namespace Game.Tests
             Assert.True(scene.Player.GetComponent<PlayerController>().UpdateNext);
             Play.Run(2.1f);
             Assert.True(scene.Manager.islevelEnded);
+            Assert.True(zone.nextState.GetComponent<MapMarker>().m_Icon.activeSelf);
 
             Play.Exit(zone.gameObject, scene.Player);
             Assert.False(scene.PickupButton.gameObject.activeSelf);
@@ -169,6 +170,10 @@ namespace Game.Tests
             Assert.True(Vector3.Distance(jean.transform.position, scene.Player.transform.position) < before);
             Assert.Equal("Miss Jean: Look who has arrived! take your seats.", level.m_TalkPanel.transform.GetChild(0).GetComponent<UnityEngine.UI.Text>().text);
             Assert.True(jean.GetComponent<HumanAIMovement>().isPetrolling);
+            Transform patrolPoint = jean.GetComponent<HumanAIMovement>().m_PatrolPoints[0];
+            before = Vector3.Distance(jean.transform.position, patrolPoint.position);
+            Play.Run(0.5f);
+            Assert.True(Vector3.Distance(jean.transform.position, patrolPoint.position) < before);
         }
 
         [Fact]

@@ -116,6 +116,8 @@ namespace Game.Tests
             Assert.False(camera.GetComponent<VehicleCamera>().enabled);
             Assert.Same(backSeat, level.m_Friend.transform.parent);
             Assert.Same(level.m_Bike.GetComponent<TakeLeaveVehicle>().m_Seat, scene.Player.transform.parent);
+            Play.Run(0.1f);
+            Assert.Equal(level.m_Bike.transform.position + new Vector3(0, 2.5f, -5), camera.transform.position);
 
             scene.BikeButton.onClick.Invoke();
             Assert.False(camera.GetComponent<BikeCamera>().enabled || scene.Manager.m_BikeCanas.activeSelf);
