@@ -98,6 +98,16 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void SelfieWithRoseFirstMarksPetter()
+        {
+            Scene scene = Play.Level(3);
+            Serialized.LevelBehaviours level = scene.Manager.lbehaviours;
+            level.SelfieTakenWith(level.m_MissRose);
+            Assert.Equal(new[] { "Tina", "Petter" }, LevelObjectsController.Names);
+            Assert.True(level.m_MrPetter.GetComponent<MapMarker>().isActive);
+        }
+
+        [Fact]
         public void GalleryWalksThePicturesAndStopsAtTheEnds()
         {
             Scene scene = Play.Level(1);
