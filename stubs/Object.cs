@@ -22,30 +22,16 @@ namespace UnityEngine
         public override int GetHashCode() { return base.GetHashCode(); }
 
         /// <summary>
-        /// Copies the object's name, tag, layer, active flag and children (not its scripts) to the
-        /// given pose.
+        /// Copies a game object's name, tag, layer and active flag (not its children or scripts) to
+        /// the given pose.
         /// </summary>
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
             GameObject source = original as GameObject;
-            GameObject copy = Copy(source, source.name + "(Clone)");
+            GameObject copy = new GameObject(source.name + "(Clone)") { tag = source.tag, layer = source.layer };
+            copy.SetActive(source.activeSelf);
             copy.transform.SetPositionAndRotation(position, rotation);
             return copy as T;
-        }
-
-        static GameObject Copy(GameObject source, string name)
-        {
-            GameObject copy = new GameObject(name) { tag = source.tag, layer = source.layer };
-            copy.SetActive(source.activeSelf);
-            for (int i = 0; i < source.transform.childCount; i++)
-            {
-                Transform child = source.transform.GetChild(i);
-                GameObject childCopy = Copy(child.gameObject, child.name);
-                childCopy.transform.SetParent(copy.transform, false);
-                childCopy.transform.localPosition = child.localPosition;
-                childCopy.transform.localRotation = child.localRotation;
-            }
-            return copy;
         }
 
         public static void Destroy(Object obj)

@@ -70,20 +70,11 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Finds a child by name, or by a path of names split by '/'.
+        /// The first child of that name, or null.
         /// </summary>
-        public Transform Find(string path)
+        public Transform Find(string name)
         {
-            Transform current = this;
-            foreach (string part in path.Split('/'))
-            {
-                current = current.m_Children.Find(c => c.name == part);
-                if (current == null)
-                {
-                    return null;
-                }
-            }
-            return current;
+            return m_Children.Find(c => c.name == name);
         }
 
         public void LookAt(Transform target)
