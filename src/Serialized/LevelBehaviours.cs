@@ -600,8 +600,8 @@ namespace Serialized
                     CharacterUtil.player().GetComponent<Animator>().SetBool("phone", true);
                     CharacterUtil.player().GetComponent<Animator>().Play("Dial");
                     LevelUtility.ShowTalk(4.2f, "Hello Officer! I am Emma from Mr. Rufus's Home, someone is trying to break into house. Help Us!", 4f);
-                    // The 8 s delay covers the 4.2 s talk delay plus its 4 s display. Only then
-                    // does GeneralPurposeMethod open dialog 1 with the mother for level 7.
+                    // After 8 s GeneralPurposeMethod opens dialog 1 with the mother for level 7; the
+                    // call's talk line ends after it and leaves the dialog shown.
                     PlayCoroutine(AddDelay(8f));
                     actionCount++;
 

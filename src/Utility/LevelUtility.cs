@@ -38,7 +38,8 @@ namespace Utility
         }
 
         /// <summary>
-        /// Shows the line on the talk panel after delay seconds and hides it seconds later.
+        /// Shows the line on the talk panel after delay seconds and hides it seconds later, unless a
+        /// dialog or a newer line has taken the panel since.
         /// </summary>
         public static void ShowTalk(float delay, string text, float seconds)
         {
@@ -53,7 +54,10 @@ namespace Utility
             line.SetActive(true);
             line.transform.parent.gameObject.SetActive(true);
             yield return new WaitForSeconds(seconds);
-            LevelManager.instance.lbehaviours.HideTalk();
+            if (line.GetComponent<Text>().text == text)
+            {
+                LevelManager.instance.lbehaviours.HideTalk();
+            }
         }
 
         public static void TriggerSuccess()

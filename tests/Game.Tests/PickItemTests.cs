@@ -177,6 +177,26 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void LevelSevenCallLeavesTheMothersDialogShown()
+        {
+            Scene scene = Play.Level(7);
+            Play.Run(5.1f);
+            for (int i = 0; i < 3; i++)
+            {
+                scene.TalkButton.onClick.Invoke();
+            }
+            for (int i = 0; i < 3; i++)
+            {
+                Play.Enter(Zone(scene, PickItem.JOBTYPE.PLAY_ANIMATION, null).gameObject, scene.Player);
+                scene.PickupButton.onClick.Invoke();
+            }
+            Play.Run(8.3f);
+            GameObject panel = scene.Manager.lbehaviours.m_TalkPanel;
+            Assert.True(panel.activeSelf && scene.TalkButton.gameObject.activeSelf);
+            Assert.Equal("Dialog 1: Hello!", panel.transform.GetChild(0).GetComponent<UnityEngine.UI.Text>().text);
+        }
+
+        [Fact]
         public void AIPlacementsMoveTheTrolleyPlacerOn()
         {
             Scene scene = Play.Level(1);
