@@ -54,7 +54,6 @@ namespace UnityEngine
             T component = new T();
             component.Attach(this);
             m_Components.Add(component);
-            component.name = name;
             Engine.Call(component, "Awake");
             return component;
         }
