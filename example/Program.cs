@@ -58,7 +58,10 @@ namespace Example
             return 0;
         }
 
-        static void Run(float seconds)
+        /// <summary>
+        /// Runs frames of FRAME seconds for the given time.
+        /// </summary>
+        public static void Run(float seconds)
         {
             for (float t = 0; t < seconds - 0.001f; t += FRAME)
             {

@@ -3,7 +3,6 @@ using Example;
 using Serialized;
 using UnityEngine;
 using UnityEngine.Playables;
-using UnityEngine.UI;
 using Utility;
 using Xunit;
 
@@ -11,11 +10,6 @@ namespace Game.Tests
 {
     public class DialogTests
     {
-        static string Line(LevelBehaviours level)
-        {
-            return level.m_TalkPanel.activeSelf ? level.m_TalkPanel.transform.GetChild(0).GetComponent<Text>().text : null;
-        }
-
         [Fact]
         public void LevelSevenCallEndsWithTheDialog()
         {
@@ -23,15 +17,15 @@ namespace Game.Tests
             LevelBehaviours level = scene.Manager.lbehaviours;
             Animator player = scene.Player.GetComponent<Animator>();
             Animator mother = level.m_Mother.GetComponent<Animator>();
-            Play.Run(4.9f);
+            Program.Run(4.9f);
             Assert.False(scene.TalkButton.gameObject.activeSelf);
-            Play.Run(0.2f);
+            Program.Run(0.2f);
             Assert.True(scene.TalkButton.gameObject.activeSelf);
-            Assert.Equal("Dialog 1: Hello!", Line(level));
+            Assert.Equal("Dialog 1: Hello!", Play.TalkLine(level));
             Assert.True(player.GetBool("talk"));
 
             scene.TalkButton2.onClick.Invoke();
-            Assert.Equal("Hi, how are you?", Line(level));
+            Assert.Equal("Hi, how are you?", Play.TalkLine(level));
             Assert.True(mother.GetBool("talk") && !player.GetBool("talk"));
             scene.TalkButton.onClick.Invoke();
             Assert.True(player.GetBool("talk") && !mother.GetBool("talk"));
@@ -57,9 +51,9 @@ namespace Game.Tests
             Scene scene = Play.Level(4);
             Finish(scene.Manager.lbehaviours, 0);
             Assert.True(scene.Manager.lbehaviours.blackScreen.gameObject.activeSelf);
-            Play.Run(1.1f);
+            Program.Run(1.1f);
             Assert.Equal(0f, scene.Manager.lbehaviours.blackScreen.alpha);
-            Play.Run(2f);
+            Program.Run(2f);
             Assert.False(scene.Manager.lbehaviours.blackScreen.gameObject.activeSelf);
             Assert.Equal(scene.Player.transform.GetChild(6).position, scene.Manager.m_PlayerCamera.transform.position);
 
@@ -67,9 +61,9 @@ namespace Game.Tests
             LevelBehaviours level = scene.Manager.lbehaviours;
             Play.Step(level, 3);
             Finish(level, 1);
-            Assert.Equal("Dialog 2: Hello!", Line(level));
+            Assert.Equal("Dialog 2: Hello!", Play.TalkLine(level));
             float before = Vector3.Distance(level.m_Mother.transform.position, level.m_Baby.transform.position);
-            Play.Run(0.5f);
+            Program.Run(0.5f);
             Assert.True(Vector3.Distance(level.m_Mother.transform.position, level.m_Baby.transform.position) < before);
             Assert.Same(LevelUtility.levelSpecificChild(1, 4).transform, scene.Player.transform.Find("Arrow").GetComponent<Pointer>().point);
         }
@@ -85,14 +79,14 @@ namespace Game.Tests
             level.GenericTrigger();
             Assert.False(principal.GetComponent<Animator>().GetBool("sit"));
             Assert.True((principal.transform.forward - new Vector3(0, 0, -1)).magnitude < 0.01f);
-            Assert.Equal("Dialog 0: Hello!", Line(level));
+            Assert.Equal("Dialog 0: Hello!", Play.TalkLine(level));
             Assert.True(scene.TalkButton.gameObject.activeSelf);
 
             for (int i = 0; i < 3; i++)
             {
                 scene.TalkButton.onClick.Invoke();
             }
-            Play.Run(1f);
+            Program.Run(1f);
             Assert.True(Vector3.Distance(principal.transform.position, scene.Player.transform.position) < 9);
         }
 
@@ -102,13 +96,13 @@ namespace Game.Tests
             Scene scene = Play.Level(2);
             LevelBehaviours level = scene.Manager.lbehaviours;
             LevelUtility.ShowTalk(1f, "Hello", 2f);
-            Play.Run(0.9f);
-            Assert.Null(Line(level));
-            Play.Run(0.2f);
-            Assert.Equal("Hello", Line(level));
-            Play.Run(1.8f);
-            Assert.Equal("Hello", Line(level));
-            Play.Run(0.2f);
+            Program.Run(0.9f);
+            Assert.Null(Play.TalkLine(level));
+            Program.Run(0.2f);
+            Assert.Equal("Hello", Play.TalkLine(level));
+            Program.Run(1.8f);
+            Assert.Equal("Hello", Play.TalkLine(level));
+            Program.Run(0.2f);
             Assert.False(level.m_TalkPanel.activeSelf || level.m_TalkPanel.transform.GetChild(0).gameObject.activeSelf);
         }
 
@@ -123,11 +117,11 @@ namespace Game.Tests
             level.StartCutScene(0, 0);
             Assert.All(level.CutSceneInvisibles, hidden => Assert.False(hidden.item.activeSelf));
             PlayableDirector director = scene.Manager.GetComponent<Managers.CutSceneManager>().m_Directors[0];
-            Play.Run(3.9f);
+            Program.Run(3.9f);
             Assert.True(director.time > 3.8);
             Assert.False(scene.Manager.m_SecondaryHud.activeSelf);
 
-            Play.Run(0.2f);
+            Program.Run(0.2f);
             Assert.True(scene.Manager.m_SecondaryHud.activeSelf && scene.Manager.m_Joystick.activeSelf);
             Assert.False(level.m_City.activeSelf);
             Assert.False(scene.Manager.m_PlayerCamera.GetComponent<RotateAroundObject>().enabled);
@@ -136,7 +130,7 @@ namespace Game.Tests
 
             scene = Play.Level(4);
             scene.Manager.lbehaviours.StartCutScene(0, 0);
-            Play.Run(6.1f);
+            Program.Run(6.1f);
             Assert.True(scene.Manager.islevelEnded);
         }
 

@@ -17,7 +17,7 @@ namespace Game.Tests
         {
             Scene scene = Play.Level(1);
             LevelManager manager = scene.Manager;
-            Play.Run(0.1f);
+            Program.Run(0.1f);
 
             Assert.False(scene.Master.m_StartPopUp.activeSelf);
             Transform spots = manager.m_l1PlayerPosition.transform;
@@ -39,14 +39,14 @@ namespace Game.Tests
         {
             Scene scene = Play.Level(2);
             LevelManager manager = scene.Manager;
-            Play.Run(0.1f);
+            Program.Run(0.1f);
             Assert.Equal("4:09", manager.m_TimeText.text);
             manager.time = 125.8f;
-            Play.Run(0.1f);
+            Program.Run(0.1f);
             Assert.Equal("2:05", manager.m_TimeText.text);
 
             manager.time = 0.05f;
-            Play.Run(0.3f);
+            Program.Run(0.3f);
             Assert.False(manager.m_Joystick.activeSelf);
             Assert.False(manager.m_TimerPanel.activeSelf);
             Assert.True(scene.Master.isfailed);
@@ -62,9 +62,9 @@ namespace Game.Tests
             Play.Enter(scene.LevelEnd, scene.Player);
             Assert.Equal(RigidbodyConstraints.FreezeAll, scene.Player.GetComponent<Rigidbody>().constraints);
 
-            Play.Run(1.9f);
+            Program.Run(1.9f);
             Assert.False(manager.islevelEnded);
-            Play.Run(0.2f);
+            Program.Run(0.2f);
             Assert.Equal(Vector3.zero, scene.Player.GetComponent<Rigidbody>().velocity);
             Assert.False(scene.Player.transform.Find("Arrow").gameObject.activeSelf);
             RotateAroundObject orbit = manager.m_PlayerCamera.GetComponent<RotateAroundObject>();
@@ -77,7 +77,7 @@ namespace Game.Tests
             Assert.Equal(new[] { manager.SuccessAudio }, manager.GetComponent<AudioSource>().played);
             Assert.False(scene.Master.m_LevelCompletePanel.activeSelf);
 
-            Play.Run(3f);
+            Program.Run(3f);
             Assert.True(LevelState.levelCleared());
             Assert.True(scene.Master.m_LevelCompletePanel.activeSelf);
         }
@@ -92,18 +92,18 @@ namespace Game.Tests
             GameObject untagged = new GameObject("Box");
             untagged.AddComponent<BoxCollider>();
             Play.Enter(scene.LevelEnd, untagged);
-            Play.Run(2.1f);
+            Program.Run(2.1f);
             Assert.False(scene.Manager.islevelEnded);
 
             scene.Player.layer = 8;
             Play.Enter(zone, scene.Player);
-            Play.Run(2.1f);
+            Program.Run(2.1f);
             Assert.True(scene.Manager.islevelEnded);
 
             scene = Play.Level(4);
             scene.Manager.lbehaviours.m_Bike.GetComponent<TakeLeaveVehicle>().UseBike();
             LevelUtility.TriggerSuccess();
-            Play.Run(2.1f);
+            Program.Run(2.1f);
             Assert.Same(scene.Player.transform, scene.Manager.m_PlayerCamera.GetComponent<RotateAroundObject>().player);
             Assert.False(scene.Manager.m_PlayerCamera.GetComponent<BikeCamera>().enabled);
         }
@@ -112,10 +112,10 @@ namespace Game.Tests
         public void LevelThreeSucceedsOnceWhenTheNamesAreGone()
         {
             Scene scene = Play.Level(3);
-            Play.Run(3f);
+            Program.Run(3f);
             Assert.False(scene.Manager.islevelEnded);
             LevelObjectsController.Names.Clear();
-            Play.Run(5.5f);
+            Program.Run(5.5f);
             Assert.True(LevelState.levelCleared());
             Assert.Single(scene.Manager.GetComponent<AudioSource>().played);
         }
@@ -131,9 +131,9 @@ namespace Game.Tests
             {
                 PlayerPrefs.SetInt("Tutorial", 0);
             }
-            Play.Run(1.9f);
+            Program.Run(1.9f);
             Assert.Equal(1f, Time.timeScale);
-            Play.Run(0.2f);
+            Program.Run(0.2f);
             Assert.Equal(0f, Time.timeScale);
             Assert.False(scene.Manager.m_Joystick.activeSelf);
             Assert.False(scene.Master.m_StartPopUp.activeSelf);
@@ -145,7 +145,7 @@ namespace Game.Tests
             Scene scene = Scene.Build(5);
             Time.timeScale = 0;
             scene.Manager.m_Joystick.SetActive(false);
-            Play.Run(0.2f);
+            Program.Run(0.2f);
             Assert.Equal(1f, Time.timeScale);
             Assert.True(scene.Manager.m_Joystick.activeSelf);
             Assert.Equal(scene.Manager.m_l1PlayerPosition.transform.position, scene.Player.transform.position);
@@ -159,10 +159,10 @@ namespace Game.Tests
             Transform arrow = scene.Player.transform.Find("Arrow");
             Transform bike = scene.Manager.lbehaviours.m_Bike.transform;
             bike.position = arrow.position + new Vector3(-3, 0, 0);
-            Play.Run(0.1f);
+            Program.Run(0.1f);
             Assert.True((arrow.forward - new Vector3(-1, 0, 0)).magnitude < 0.01f);
             LevelState.ArrowNotNeeded();
-            Play.Run(0.1f);
+            Program.Run(0.1f);
             Assert.False(arrow.gameObject.activeSelf);
         }
     }

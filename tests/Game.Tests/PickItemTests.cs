@@ -47,7 +47,7 @@ namespace Game.Tests
             Assert.True(zone.nextState.activeSelf && zone.nextState.GetComponent<MapMarker>().isActive);
             Assert.Same(zone.nextState.transform, scene.Player.transform.Find("Arrow").GetComponent<Pointer>().point);
             Assert.True(scene.Player.GetComponent<PlayerController>().UpdateNext);
-            Play.Run(2.1f);
+            Program.Run(2.1f);
             Assert.True(scene.Manager.islevelEnded);
             Assert.True(zone.nextState.GetComponent<MapMarker>().m_Icon.activeSelf);
 
@@ -86,9 +86,9 @@ namespace Game.Tests
             GameObject baby = scene.Manager.lbehaviours.m_Baby;
             GameObject held = baby.GetComponent<AIController>().m_InHandItems[0];
             Assert.True(held.activeSelf && baby.GetComponent<UseIK>().enabled);
-            Play.Run(2.1f);
+            Program.Run(2.1f);
             Assert.False(scene.Manager.islevelEnded);
-            Play.Run(2f);
+            Program.Run(2f);
             Assert.True(scene.Manager.islevelEnded);
         }
 
@@ -105,13 +105,13 @@ namespace Game.Tests
             Assert.Null(plate.transform.parent);
             Assert.Equal(new Vector3(3, 0, 7), plate.transform.position);
             Assert.Equal(0, scene.Player.GetComponent<Animator>().GetInteger("carry"));
-            Play.Run(2.1f);
+            Program.Run(2.1f);
             Assert.False(scene.Manager.islevelEnded);
 
             Play.Step(scene.Manager.lbehaviours, 7);
             Play.Enter(zone.gameObject, scene.Player);
             scene.PickupButton.onClick.Invoke();
-            Play.Run(2.1f);
+            Program.Run(2.1f);
             Assert.True(scene.Manager.islevelEnded);
         }
 
@@ -136,7 +136,7 @@ namespace Game.Tests
             Animator animator = scene.Player.GetComponent<Animator>();
             Assert.True(food.activeSelf && cooked.activeSelf && animator.GetBool("craft"));
             Assert.True(scene.Player.GetComponent<PlayerController>().m_InHandItems[3].transform.GetChild(1).gameObject.activeSelf);
-            Play.Run(2.1f);
+            Program.Run(2.1f);
             Assert.False(animator.GetBool("craft"));
             Assert.True(LevelUtility.levelSpecificChild(4, 7).activeSelf);
         }
@@ -166,13 +166,13 @@ namespace Game.Tests
             Assert.Equal(0, jean.GetComponent<Animator>().GetInteger("carry"));
 
             float before = Vector3.Distance(jean.transform.position, scene.Player.transform.position);
-            Play.Run(3.1f);
+            Program.Run(3.1f);
             Assert.True(Vector3.Distance(jean.transform.position, scene.Player.transform.position) < before);
-            Assert.Equal("Miss Jean: Look who has arrived! take your seats.", level.m_TalkPanel.transform.GetChild(0).GetComponent<UnityEngine.UI.Text>().text);
+            Assert.Equal("Miss Jean: Look who has arrived! take your seats.", Play.TalkLine(level));
             Assert.True(jean.GetComponent<HumanAIMovement>().isPetrolling);
             Transform patrolPoint = jean.GetComponent<HumanAIMovement>().m_PatrolPoints[0];
             before = Vector3.Distance(jean.transform.position, patrolPoint.position);
-            Play.Run(0.5f);
+            Program.Run(0.5f);
             Assert.True(Vector3.Distance(jean.transform.position, patrolPoint.position) < before);
         }
 
@@ -180,7 +180,7 @@ namespace Game.Tests
         public void LevelSevenCallLeavesTheMothersDialogShown()
         {
             Scene scene = Play.Level(7);
-            Play.Run(5.1f);
+            Program.Run(5.1f);
             for (int i = 0; i < 3; i++)
             {
                 scene.TalkButton.onClick.Invoke();
@@ -190,10 +190,9 @@ namespace Game.Tests
                 Play.Enter(Zone(scene, PickItem.JOBTYPE.PLAY_ANIMATION, null).gameObject, scene.Player);
                 scene.PickupButton.onClick.Invoke();
             }
-            Play.Run(8.3f);
-            GameObject panel = scene.Manager.lbehaviours.m_TalkPanel;
-            Assert.True(panel.activeSelf && scene.TalkButton.gameObject.activeSelf);
-            Assert.Equal("Dialog 1: Hello!", panel.transform.GetChild(0).GetComponent<UnityEngine.UI.Text>().text);
+            Program.Run(8.3f);
+            Assert.Equal("Dialog 1: Hello!", Play.TalkLine(scene.Manager.lbehaviours));
+            Assert.True(scene.TalkButton.gameObject.activeSelf);
         }
 
         [Fact]
@@ -247,7 +246,7 @@ namespace Game.Tests
             Play.Enter(zone.gameObject, scene.Manager.lbehaviours.m_Son);
             Assert.False(scene.PickupButton.gameObject.activeSelf);
             scene.PickupButton.onClick.Invoke();
-            Play.Run(2.1f);
+            Program.Run(2.1f);
             Assert.Null(tab.transform.parent);
             Assert.False(scene.Manager.islevelEnded);
         }

@@ -2,6 +2,7 @@ using System.Reflection;
 using Example;
 using Serialized;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -9,25 +10,25 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// Plays a level in the example's scene the way the example does: frames, button presses and
-    /// trigger contacts.
+    /// Plays a level in the example's scene the way the example does: its frames (Program.Run),
+    /// button presses and trigger contacts, and reads the talk panel.
     /// </summary>
     public static class Play
     {
         public static Scene Level(int level)
         {
             Scene scene = Scene.Build(level);
-            Run(0.2f);
+            Program.Run(0.2f);
             scene.StartButton.onClick.Invoke();
             return scene;
         }
 
-        public static void Run(float seconds)
+        /// <summary>
+        /// The line the talk panel shows, or null while it is hidden.
+        /// </summary>
+        public static string TalkLine(LevelBehaviours level)
         {
-            for (float t = 0; t < seconds - 0.001f; t += 0.1f)
-            {
-                Engine.Frame(0.1f);
-            }
+            return level.m_TalkPanel.activeSelf ? level.m_TalkPanel.transform.GetChild(0).GetComponent<Text>().text : null;
         }
 
         public static void Enter(GameObject zone, GameObject body)

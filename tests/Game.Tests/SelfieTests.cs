@@ -38,7 +38,7 @@ namespace Game.Tests
             UseIK ik = scene.Player.GetComponent<UseIK>();
             scene.MobileButton.onClick.Invoke();
             scene.SelfieModeButton.onClick.Invoke();
-            Play.Run(0.2f);
+            Program.Run(0.2f);
             Assert.True(phone.makeSelfiePose.gameObject.activeSelf && phone.takeBtn.activeSelf && phone.cameraFrame.activeSelf);
             Assert.False(phone.useMobileBtn.activeSelf);
             Assert.Equal(50, camera.fieldOfView);
@@ -50,7 +50,7 @@ namespace Game.Tests
 
             scene.SelfieModeButton.gameObject.SetActive(true);
             scene.SelfieModeButton.onClick.Invoke();
-            Play.Run(0.1f);
+            Program.Run(0.1f);
             Assert.Equal(40, camera.fieldOfView);
             Assert.Equal(0.3f, camera.nearClipPlane);
             Assert.Equal(scene.Player.transform.position + new Vector3(0, 2, -4), camera.transform.position);
@@ -70,7 +70,7 @@ namespace Game.Tests
             Assert.Equal(3, LevelObjectsController.Names.Count);
 
             Play.Enter(phone.makeSelfiePose.gameObject, level.m_Friend);
-            Play.Run(0.1f);
+            Program.Run(0.1f);
             Assert.True(level.m_Friend.GetComponent<Animator>().GetBool("selfie"));
             scene.TakeButton.onClick.Invoke();
             scene.TakeButton.onClick.Invoke();
@@ -82,8 +82,8 @@ namespace Game.Tests
             Assert.Same(level.m_MissRose.transform, scene.Player.transform.Find("Arrow").GetComponent<Pointer>().point);
             Assert.True(level.m_MissRose.GetComponent<MapMarker>().isActive);
             Assert.False(level.m_Friend.GetComponent<MapMarker>().isActive);
-            Play.Run(0.3f);
-            Assert.Equal("Now Take Selfie With your English Teacher Miss. Rose", level.m_TalkPanel.transform.GetChild(0).GetComponent<Text>().text);
+            Program.Run(0.3f);
+            Assert.Equal("Now Take Selfie With your English Teacher Miss. Rose", Play.TalkLine(level));
 
             foreach (GameObject teacher in new[] { level.m_MissRose, level.m_MrPetter })
             {
@@ -93,7 +93,7 @@ namespace Game.Tests
                 scene.TakeButton.onClick.Invoke();
             }
             Assert.Empty(LevelObjectsController.Names);
-            Play.Run(2.1f);
+            Program.Run(2.1f);
             Assert.True(scene.Manager.islevelEnded);
         }
 

@@ -37,8 +37,8 @@ namespace Game.Tests
             Assert.Same(LevelUtility.levelSpecificChild(1, 5).transform, level.m_Bike.transform.Find("Arrow").GetComponent<Pointer>().point);
             Assert.True(LevelUtility.levelSpecificChild(1, 3).activeSelf);
             Assert.False(LevelUtility.levelSpecificChild(1, 7).activeSelf);
-            Play.Run(0.3f);
-            Assert.Equal("Park Bike here, Go meet your firend, she is waiting for you.", level.m_TalkPanel.transform.GetChild(0).GetComponent<Text>().text);
+            Program.Run(0.3f);
+            Assert.Equal("Park Bike here, Go meet your firend, she is waiting for you.", Play.TalkLine(level));
 
             scene = Play.Level(3);
             TriggerLevelEnd picnic = Zone<TriggerLevelEnd>(scene);
@@ -47,7 +47,7 @@ namespace Game.Tests
             Play.Enter(picnic.gameObject, scene.Player);
             Assert.Equal("Take Car to Picnic Point!", scene.Master.m_InstructionsText.text);
             Assert.Equal(new Vector3(8, 0, 8), scene.Manager.m_PPosition);
-            Play.Run(0.1f);
+            Program.Run(0.1f);
             Assert.False(scene.Player.transform.Find("Arrow").gameObject.activeSelf);
 
             foreach (int generic2Level in new[] { 6, 10 })
@@ -57,7 +57,7 @@ namespace Game.Tests
                 end.callType = TriggerLevelEnd.CallType.LEVEL_MANAGER;
                 end.methodCall = TriggerLevelEnd.MethodCall.GENERIC_2_TRIGGER;
                 Play.Enter(end.gameObject, scene.Player);
-                Play.Run(2.1f);
+                Program.Run(2.1f);
                 Assert.True(scene.Manager.islevelEnded);
             }
             Assert.False(LevelUtility.levelSpecificChild(10, 2).activeSelf);
@@ -81,7 +81,7 @@ namespace Game.Tests
             Assert.True(zone.m_NextState.activeSelf && zone.m_NextState.GetComponent<MapMarker>().isActive);
             Assert.False(zone.GetComponent<MapMarker>().isActive);
             Transform arrowObject = scene.Player.transform.Find("Arrow");
-            Play.Run(0.1f);
+            Program.Run(0.1f);
             Vector3 toNext = zone.m_NextState.transform.position - arrowObject.position;
             Assert.True((arrowObject.forward - toNext * (1 / toNext.magnitude)).magnitude < 0.01f);
             Assert.Equal(arrow == TransistionIntoState.UpdateArrow.UPDATE_PLAYER_ARROW, arrowObject.GetComponent<Pointer>().point != null);
@@ -116,7 +116,7 @@ namespace Game.Tests
             Assert.False(camera.GetComponent<VehicleCamera>().enabled);
             Assert.Same(backSeat, level.m_Friend.transform.parent);
             Assert.Same(level.m_Bike.GetComponent<TakeLeaveVehicle>().m_Seat, scene.Player.transform.parent);
-            Play.Run(0.1f);
+            Program.Run(0.1f);
             Assert.Equal(level.m_Bike.transform.position + new Vector3(0, 2.5f, -5), camera.transform.position);
 
             scene.BikeButton.onClick.Invoke();
@@ -129,13 +129,13 @@ namespace Game.Tests
             TransistionIntoState zone = Zone<TransistionIntoState>(scene);
             zone.callType = TransistionIntoState.CallType.LEVEL_MANAGER;
             Play.Enter(zone.gameObject, scene.Player);
-            Play.Run(0.2f);
-            Assert.Equal("Take bike to Mom's place and pick her up!", level.m_TalkPanel.transform.GetChild(0).GetComponent<Text>().text);
+            Program.Run(0.2f);
+            Assert.Equal("Take bike to Mom's place and pick her up!", Play.TalkLine(level));
             Play.Enter(zone.gameObject, scene.Player);
             Assert.True(level.m_Mother.GetComponent<Animator>().GetBool("sit"));
             level.m_Bike.transform.position += new Vector3(0, 0, 20);
             Assert.Equal(level.m_Bike.GetComponent<TakeLeaveVehicle>().m_BackSeat.position, level.m_Mother.transform.position);
-            Play.Run(1f);
+            Program.Run(1f);
             Assert.Equal(level.m_Bike.GetComponent<TakeLeaveVehicle>().m_BackSeat.position, level.m_Mother.transform.position);
         }
 
@@ -172,9 +172,9 @@ namespace Game.Tests
             Assert.False(pickup.helpingMale.activeSelf || pickup.particles.activeSelf || zone.activeSelf || zone.GetComponent<BoxCollider>().enabled);
             Assert.True(pickup.male.activeSelf && pickup.endPosition.activeSelf);
             Assert.Equal(pickup.endPosition.transform.position, LevelState.pointer);
-            Play.Run(1.9f);
+            Program.Run(1.9f);
             Assert.True(pickup.BlackPanel.activeSelf);
-            Play.Run(0.2f);
+            Program.Run(0.2f);
             Assert.False(pickup.BlackPanel.activeSelf);
         }
     }
