@@ -592,6 +592,8 @@ namespace Managers
             // Player Part
             m_Player.GetComponent<JoystickEvent>().Stop();
             islevelEnded = true;
+            // The countdown stops with the level, so the time left can no longer run out.
+            readytoGo = false;
             LevelState.ArrowNotNeeded();
             // By default the orbit target is the vehicle camera's target. If the bike camera is
             // active, the player's transform replaces it, so this assignment has to come before

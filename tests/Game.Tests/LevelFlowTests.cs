@@ -80,6 +80,9 @@ namespace Game.Tests
             Program.Run(3f);
             Assert.True(LevelState.levelCleared());
             Assert.True(scene.Master.m_LevelCompletePanel.activeSelf);
+            manager.time = 0.05f;
+            Program.Run(0.3f);
+            Assert.False(scene.Master.isfailed || scene.Master.m_FailPanel.activeSelf);
         }
 
         [Fact]
