@@ -519,7 +519,7 @@ namespace Serialized
         }
         public void PerformAnimationAction()
         {
-            if (LevelState.CurrentLevel == 1 && LevelState.CurrentLevel == 10)
+            if (LevelState.CurrentLevel == 1)
             {
                 if (actionCount == 0)
                 {

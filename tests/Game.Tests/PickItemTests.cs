@@ -177,6 +177,16 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void PlayAnimationTellsOfTheBikeInLevelOne()
+        {
+            Scene scene = Play.Level(1);
+            Play.Enter(Zone(scene, PickItem.JOBTYPE.PLAY_ANIMATION, null).gameObject, scene.Player);
+            scene.PickupButton.onClick.Invoke();
+            Program.Run(0.2f);
+            Assert.Equal("Take Bike and go to school!", Play.TalkLine(scene.Manager.lbehaviours));
+        }
+
+        [Fact]
         public void LevelSevenCallLeavesTheMothersDialogShown()
         {
             Scene scene = Play.Level(7);
