@@ -99,9 +99,9 @@ namespace Triggers
                         {
                             particles.SetActive(false);
                         }
-                        // LAYER mode assumes a Rigidbody on the collider itself; without one this
-                        // line throws.
-                        other.gameObject.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeAll;
+                        // LAYER mode assumes the collider belongs to a Rigidbody, on its own object
+                        // or on a parent; without one this line throws.
+                        other.gameObject.GetComponentInParent<Rigidbody>().constraints = RigidbodyConstraints.FreezeAll;
 
                         LevelState.ArrowNotNeeded();
                         this.gameObject.GetComponentInParent<LevelManager>().Success();
@@ -131,6 +131,11 @@ namespace Triggers
                     {
                         other.gameObject.GetComponentInParent<Rigidbody>().constraints = RigidbodyConstraints.FreezeAll;
                     }
+                    // RequirePosition moves the body whose Rigidbody was frozen above, so a collider
+                    // on a child of the player moves the whole player; without a Rigidbody it moves
+                    // the collider's own object.
+                    Rigidbody body = other.gameObject.GetComponentInParent<Rigidbody>();
+                    Transform placed = body != null ? body.transform : other.gameObject.transform;
                     switch (methodCall)
                     {
                         case MethodCall.GENERIC_TRIGGER:
@@ -138,14 +143,14 @@ namespace Triggers
                             {
                                 // Child 0 of this trigger marks where the player is placed; it
                                 // must exist when RequirePosition is set.
-                                other.gameObject.transform.SetPositionAndRotation(this.transform.GetChild(0).transform.position, this.transform.GetChild(0).transform.rotation);
+                                placed.SetPositionAndRotation(this.transform.GetChild(0).transform.position, this.transform.GetChild(0).transform.rotation);
                             }
                             LevelManager.instance.lbehaviours.GenericTrigger();
                             break;
                         case MethodCall.GENERIC_2_TRIGGER:
                             if (RequirePosition)
                             {
-                                other.gameObject.transform.SetPositionAndRotation(this.transform.GetChild(0).transform.position, this.transform.GetChild(0).transform.rotation);
+                                placed.SetPositionAndRotation(this.transform.GetChild(0).transform.position, this.transform.GetChild(0).transform.rotation);
                             }
                             LevelManager.instance.lbehaviours.Generic2Trigger();
                             break;

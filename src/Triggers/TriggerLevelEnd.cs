@@ -76,7 +76,7 @@ namespace Triggers
                         {
                             particles.SetActive(false);
                         }
-                        other.gameObject.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeAll;
+                        other.gameObject.GetComponentInParent<Rigidbody>().constraints = RigidbodyConstraints.FreezeAll;
 
                         LevelState.ArrowNotNeeded();
                         this.gameObject.GetComponentInParent<LevelManager>().Success();
@@ -93,11 +93,11 @@ namespace Triggers
                     }
                     // Unlike TransistionIntoState, this mode also turns off the guide arrow.
                     LevelState.ArrowNotNeeded();
-                    // Only the collider's own Rigidbody is frozen here; a Rigidbody on a parent is
-                    // left moving.
-                    if (other.gameObject.GetComponent<Rigidbody>() != null)
+                    // The Rigidbody the collider belongs to, on its own object or on a parent, is
+                    // frozen here.
+                    if (other.gameObject.GetComponentInParent<Rigidbody>() != null)
                     {
-                        other.gameObject.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeAll;
+                        other.gameObject.GetComponentInParent<Rigidbody>().constraints = RigidbodyConstraints.FreezeAll;
                     }
                     switch (methodCall)
                     {

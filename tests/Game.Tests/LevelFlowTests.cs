@@ -98,8 +98,17 @@ namespace Game.Tests
             Program.Run(2.1f);
             Assert.False(scene.Manager.islevelEnded);
 
-            scene.Player.layer = 8;
-            Play.Enter(zone, scene.Player);
+            GameObject feet = new GameObject("Feet");
+            feet.layer = 8;
+            feet.AddComponent<BoxCollider>();
+            feet.transform.SetParent(scene.Player.transform);
+            scene.LevelEnd.GetComponent<TriggerLevelEnd>().detectionBase = TriggerLevelEnd.DetectionBase.LAYER;
+            foreach (GameObject end in new[] { zone, scene.LevelEnd })
+            {
+                scene.Player.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
+                Play.Enter(end, feet);
+                Assert.Equal(RigidbodyConstraints.FreezeAll, scene.Player.GetComponent<Rigidbody>().constraints);
+            }
             Program.Run(2.1f);
             Assert.True(scene.Manager.islevelEnded);
 

@@ -31,9 +31,14 @@ namespace Game.Tests
             TransistionIntoState step = Zone<TransistionIntoState>(scene);
             step.callType = TransistionIntoState.CallType.LEVEL_MANAGER;
             step.RequirePosition = true;
-            Play.Enter(step.gameObject, scene.Player);
+            GameObject feet = new GameObject("Feet");
+            feet.tag = "Player";
+            feet.AddComponent<BoxCollider>();
+            feet.transform.SetParent(scene.Player.transform);
+            Play.Enter(step.gameObject, feet);
             Assert.Equal(RigidbodyConstraints.FreezeAll, scene.Player.GetComponent<Rigidbody>().constraints);
             Assert.Equal(new Vector3(8, 0, 8), scene.Player.transform.position);
+            Assert.Equal(scene.Player.transform.position, feet.transform.position);
             Assert.Same(LevelUtility.levelSpecificChild(1, 5).transform, level.m_Bike.transform.Find("Arrow").GetComponent<Pointer>().point);
             Assert.True(LevelUtility.levelSpecificChild(1, 3).activeSelf);
             Assert.False(LevelUtility.levelSpecificChild(1, 7).activeSelf);
