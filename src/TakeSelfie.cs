@@ -166,7 +166,7 @@ public class TakeSelfie : MonoBehaviour
         GetComponent<UseIK>().isSelfie = false;
         isSelfieMode = false;
         SelfieTaken.gameObject.SetActive(false);
-        SelfieModeBtn.SetActive(false);
+        SelfieModeBtn.SetActive(true);
     }
 
     /// <summary>
@@ -200,12 +200,17 @@ public class TakeSelfie : MonoBehaviour
         }
         else if ( picCounter >= 0 )
         {
-            // With a single picture there is nothing to browse, so both buttons are hidden.
+            // With a single picture there is nothing to browse, so both buttons are hidden;
+            // with more, the back button that an earlier opening or browse hid shows again.
             if (picCounter == 0)
             {
                 Gallery.transform.GetChild(2).gameObject.SetActive(false);
                 Gallery.transform.GetChild(1).gameObject.SetActive(false);
 
+            }
+            else
+            {
+                Gallery.transform.GetChild(1).gameObject.SetActive(true);
             }
             Gallery.transform.GetChild(4).gameObject.SetActive(false);
             CapturedImage c = pics[picCounter];
@@ -221,6 +226,7 @@ public class TakeSelfie : MonoBehaviour
         useMobileBtn.SetActive(true);
         SelfieModeBtn.SetActive(true);
         Gallery.SetActive(false);
+        Mobile.SetActive(true);
         CharacterUtil.JoyStick().enabled = true;
         LevelManager.instance.m_GameManager.GetComponent<PlayerSwitching>().minimap.gameObject.SetActive(true);
     }
@@ -232,7 +238,7 @@ public class TakeSelfie : MonoBehaviour
     public void NextPic()
     {
         if (picCounter < pics.Count-1) {
-            Gallery.transform.GetChild(2).gameObject.SetActive(true);
+            Gallery.transform.GetChild(1).gameObject.SetActive(true);
             CapturedImage c = pics[++picCounter];
             Gallery.transform.GetChild(0).GetComponent<RawImage>().texture = c.texture;
             
@@ -258,7 +264,7 @@ public class TakeSelfie : MonoBehaviour
     {
         if (picCounter > 0)
         {
-            Gallery.transform.GetChild(1).gameObject.SetActive(true);
+            Gallery.transform.GetChild(2).gameObject.SetActive(true);
             CapturedImage c = pics[--picCounter];
             Gallery.transform.GetChild(0).GetComponent<RawImage>().texture = c.texture;
         }

@@ -55,6 +55,7 @@ namespace Game.Tests
             Assert.Equal(0.3f, camera.nearClipPlane);
             Assert.Equal(scene.Player.transform.position + new Vector3(0, 2, -4), camera.transform.position);
             Assert.False(ik.isSelfie || phone.SelfieTaken.gameObject.activeSelf);
+            Assert.True(phone.SelfieModeBtn.activeSelf && phone.useMobileBtn.activeSelf);
         }
 
         [Fact]
@@ -130,10 +131,13 @@ namespace Game.Tests
             Assert.False(scene.Manager.m_GameManager.GetComponent<PlayerSwitching>().minimap.gameObject.activeSelf);
             Assert.False(scene.Manager.m_Joystick.GetComponent<EasyJoystick>().enabled);
             Assert.Same(phone.pics[2].texture, picture.texture);
+            Assert.True(gallery.GetChild(1).gameObject.activeSelf);
             scene.NextButton.onClick.Invoke();
             Assert.Same(phone.pics[2].texture, picture.texture);
             Assert.False(gallery.GetChild(2).gameObject.activeSelf);
-            for (int i = 0; i < 3; i++)
+            scene.PreviousButton.onClick.Invoke();
+            Assert.True(gallery.GetChild(2).gameObject.activeSelf);
+            for (int i = 0; i < 2; i++)
             {
                 scene.PreviousButton.onClick.Invoke();
             }
@@ -141,10 +145,12 @@ namespace Game.Tests
             Assert.False(gallery.GetChild(1).gameObject.activeSelf);
             scene.NextButton.onClick.Invoke();
             Assert.Same(phone.pics[1].texture, picture.texture);
+            Assert.True(gallery.GetChild(1).gameObject.activeSelf);
 
             scene.CloseGalleryButton.onClick.Invoke();
             Assert.False(phone.Gallery.activeSelf);
             Assert.True(phone.GalleryBtn.activeSelf && phone.useMobileBtn.activeSelf && phone.SelfieModeBtn.activeSelf);
+            Assert.True(phone.Mobile.activeSelf);
             Assert.True(scene.Manager.m_Joystick.GetComponent<EasyJoystick>().enabled);
             Assert.True(scene.Manager.m_GameManager.GetComponent<PlayerSwitching>().minimap.gameObject.activeSelf);
         }
