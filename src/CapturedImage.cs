@@ -9,9 +9,9 @@ public class CapturedImage
 {
     public string name;
     public Texture texture;
-    public CapturedImage(string naam, Texture text)
+    public CapturedImage(string name, Texture texture)
     {
-        name = naam;
-        texture = text;
+        this.name = name;
+        this.texture = texture;
     }
 }
