@@ -7,7 +7,7 @@ namespace Utility
     /// </summary>
     public static class LevelState 
     {
-        private static bool level;
+        private static bool isCleared;
         /// <summary>
         /// Starts true; the level-end triggers clear it when the goal is reached.
         /// </summary>
@@ -17,17 +17,17 @@ namespace Utility
         public static Vector3 pointer;
         public static void MakelevelCleared()
         {
-            level = true;
+            isCleared = true;
         }
 
         public static void levelUncleared()
         {
-            level = false;
+            isCleared = false;
         }
 
         public static bool levelCleared()
         {
-            return level;
+            return isCleared;
         }
 
         public static bool isArrowNeeded()
