@@ -36,7 +36,7 @@ public class TakePassenger : MonoBehaviour
             LevelState.pointer = endPosition.transform.position;
             gameObject.SetActive(false);
         }
-        else if (other.gameObject.layer == 10)
+        else if (other.gameObject.layer == Managers.LevelManager.PLAYER)
         {
             startText.text = "Come with a bike or Car";
             startCanvas.SetActive(true);
