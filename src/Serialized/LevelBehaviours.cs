@@ -937,7 +937,7 @@ namespace Serialized
             }
             catch (Exception ex)
             {
-                Debug.LogError(ex.Message.ToString());
+                Debug.LogError(ex.Message);
             }
 
         }

@@ -27,7 +27,7 @@ namespace Utility
             }
             catch (System.Exception e)
             {
-                Debug.LogError("Arrow Object is missing." + e.Message.ToString());
+                Debug.LogError("Arrow Object is missing." + e.Message);
             }
 
         }
@@ -55,7 +55,7 @@ namespace Utility
             }
             catch (System.Exception e)
             {
-                Debug.LogError("Arrow Object is missing." + e.Message.ToString());
+                Debug.LogError("Arrow Object is missing." + e.Message);
             }
 
         }
