@@ -244,7 +244,6 @@ public class PickItem : MonoBehaviour
                 {
                     if (!AI)
                     {
-                        Vector3 targetPosition = gameObject.transform.GetChild(0).gameObject.transform.position;
                         other.gameObject.GetComponent<PlayerController>().ItemStateChange(item, m_Animation, m_Particles);
                         if (nextState)
                         {
@@ -254,7 +253,6 @@ public class PickItem : MonoBehaviour
                     }
                     else
                     {
-                        Vector3 targetPosition = gameObject.transform.GetChild(0).gameObject.transform.position;
                         other.gameObject.GetComponent<AIController>().ItemStateChange(item, m_Animation, m_Particles);
                         if (nextState)
                         {
