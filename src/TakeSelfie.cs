@@ -213,8 +213,7 @@ public class TakeSelfie : MonoBehaviour
                 Gallery.transform.GetChild(1).gameObject.SetActive(true);
             }
             Gallery.transform.GetChild(4).gameObject.SetActive(false);
-            CapturedImage c = pics[picCounter];
-            Gallery.transform.GetChild(0).GetComponent<RawImage>().texture = c.texture;
+            Gallery.transform.GetChild(0).GetComponent<RawImage>().texture = pics[picCounter].texture;
         }
         
         Gallery.SetActive(true);
@@ -239,16 +238,14 @@ public class TakeSelfie : MonoBehaviour
     {
         if (picCounter < pics.Count-1) {
             Gallery.transform.GetChild(1).gameObject.SetActive(true);
-            CapturedImage c = pics[++picCounter];
-            Gallery.transform.GetChild(0).GetComponent<RawImage>().texture = c.texture;
+            Gallery.transform.GetChild(0).GetComponent<RawImage>().texture = pics[++picCounter].texture;
             
         }
         
         else if (picCounter == pics.Count-1)
         {
             Gallery.transform.GetChild(1).gameObject.SetActive(true);
-            CapturedImage c = pics[picCounter];
-            Gallery.transform.GetChild(0).GetComponent<RawImage>().texture = c.texture;
+            Gallery.transform.GetChild(0).GetComponent<RawImage>().texture = pics[picCounter].texture;
             Gallery.transform.GetChild(2).gameObject.SetActive(false);
         }
         else
@@ -265,14 +262,12 @@ public class TakeSelfie : MonoBehaviour
         if (picCounter > 0)
         {
             Gallery.transform.GetChild(2).gameObject.SetActive(true);
-            CapturedImage c = pics[--picCounter];
-            Gallery.transform.GetChild(0).GetComponent<RawImage>().texture = c.texture;
+            Gallery.transform.GetChild(0).GetComponent<RawImage>().texture = pics[--picCounter].texture;
         }
         else if(picCounter == 0)
         {
             Gallery.transform.GetChild(2).gameObject.SetActive(true);
-            CapturedImage c = pics[picCounter];
-            Gallery.transform.GetChild(0).GetComponent<RawImage>().texture = c.texture;
+            Gallery.transform.GetChild(0).GetComponent<RawImage>().texture = pics[picCounter].texture;
             Gallery.transform.GetChild(1).gameObject.SetActive(false);
         }
         else if(picCounter < 0)
