@@ -160,8 +160,7 @@ namespace Managers
                 time -= Time.deltaTime;
                 int min = Mathf.FloorToInt(time / 60);
                 int sec = Mathf.FloorToInt(time - min * 60);
-                string show = string.Format("{0:0}:{1:00}", min, sec);
-                m_TimeText.text = show;
+                m_TimeText.text = string.Format("{0:0}:{1:00}", min, sec);
             }
             else if (time <= 0)
             {

@@ -175,8 +175,7 @@ namespace Triggers
 
         void OnTriggerExit(Collider other)
         {
-            GameManagerMaster gmm = FindObjectOfType<GameManagerMaster>();
-            gmm.HideInstructions();
+            FindObjectOfType<GameManagerMaster>().HideInstructions();
         }
 
         /// <summary>

@@ -138,8 +138,7 @@ namespace Triggers
         /// </summary>
         void OnTriggerExit(Collider other)
         {
-            GameManagerMaster gmm = FindObjectOfType<GameManagerMaster>();
-            gmm.HideInstructions();
+            FindObjectOfType<GameManagerMaster>().HideInstructions();
         }
     }
 }
