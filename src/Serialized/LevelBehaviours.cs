@@ -498,11 +498,11 @@ namespace Serialized
             {
                 if (Item.name.Equals("bottle"))
                 {
-                    GameObject temp = m_Baby.GetComponent<AIController>().m_InHandItems[0];
-                    temp.SetActive(true);
+                    GameObject heldBottle = m_Baby.GetComponent<AIController>().m_InHandItems[0];
+                    heldBottle.SetActive(true);
                     m_Baby.GetComponent<UseIK>().enabled = true;
-                    m_Baby.GetComponent<UseIK>().m_LeftHPosition = temp.transform.GetChild(0).transform;
-                    m_Baby.GetComponent<UseIK>().m_RightHPosition = temp.transform.GetChild(1).transform;
+                    m_Baby.GetComponent<UseIK>().m_LeftHPosition = heldBottle.transform.GetChild(0).transform;
+                    m_Baby.GetComponent<UseIK>().m_RightHPosition = heldBottle.transform.GetChild(1).transform;
                     // The delayed call runs the level-6 branch of GeneralPurposeMethod, which
                     // reports success.
                     PlayCoroutine(AddDelay(2f));
@@ -770,11 +770,11 @@ namespace Serialized
             {
                 if (Item.name.Equals("bottle"))
                 {
-                    GameObject temp = m_Baby.GetComponent<AIController>().m_InHandItems[0];
-                    temp.SetActive(true);
+                    GameObject heldBottle = m_Baby.GetComponent<AIController>().m_InHandItems[0];
+                    heldBottle.SetActive(true);
                     m_Baby.GetComponent<UseIK>().enabled = true;
-                    m_Baby.GetComponent<UseIK>().m_LeftHPosition = temp.transform.GetChild(0).transform;
-                    m_Baby.GetComponent<UseIK>().m_RightHPosition = temp.transform.GetChild(1).transform;
+                    m_Baby.GetComponent<UseIK>().m_LeftHPosition = heldBottle.transform.GetChild(0).transform;
+                    m_Baby.GetComponent<UseIK>().m_RightHPosition = heldBottle.transform.GetChild(1).transform;
                     PlayCoroutine(AddDelay(2f));
                 }
             }
